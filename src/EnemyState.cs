@@ -1,0 +1,6 @@
+public enum EnemyState {
+	Idle,
+	Warned,
+	AttackingRange,
+	Dead
+}
