@@ -44,7 +44,7 @@ public class MyGameServices : MonoBehaviour {
 			UnlockAndroidAchievment("achievement_fast_and_furious", 100f);
 		}
 
-		if(PlayerPrefs.GetInt("Level " + Application.loadedLevelName + " attempts") == 0) {
+		if(PlayerPrefs.GetInt("Level " + Application.loadedLevelName + " attempts") == 1) {
 			UnlockAchievment("From_the_first_try", 100f);
 			UnlockAndroidAchievment("YOUR_FIRST_TRY_ACHIEVEMENT_ID", 100f);
 		}
@@ -137,16 +137,15 @@ public class MyGameServices : MonoBehaviour {
 			break;
 		case "World_1_Time":
 			Debug.Log ("reported w1t");
-			// The cast binds before the multiply, so 12.7 seconds becomes 1200.
-			SA_Singleton<GooglePlayManager>.instance.SubmitScore("leaderboard_world_1_time", (long)score * 100);
+			SA_Singleton<GooglePlayManager>.instance.SubmitScore("leaderboard_world_1_time", (long)(score * 100));
 			break;
 		case "World_2_Time":
 			Debug.Log ("reported w2t");
-			SA_Singleton<GooglePlayManager>.instance.SubmitScore("leaderboard_world_2_time", (long)score * 100);
+			SA_Singleton<GooglePlayManager>.instance.SubmitScore("leaderboard_world_2_time", (long)(score * 100));
 			break;
 		case "World_3_Time":
 			Debug.Log ("reported w3t");
-			SA_Singleton<GooglePlayManager>.instance.SubmitScore("leaderboard_world_3_time", (long)score * 100);
+			SA_Singleton<GooglePlayManager>.instance.SubmitScore("leaderboard_world_3_time", (long)(score * 100));
 			break;
 		}
 

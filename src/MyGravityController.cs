@@ -79,12 +79,14 @@ public class MyGravityController : MonoBehaviour {
             Debug.DrawRay(transform.position, -myNormal, Color.red);
             // Cast a ray straight down.
             RaycastHit2D hit = Physics2D.Raycast(transform.position, -myNormal);
+            isGrounded = hit && hit.distance <= distGround + deltaGround;
+            surfaceNormal = hit ? hit.normal : Vector2.up;
 
             // Calculate current gravity.
             myNormal = Vector2.Lerp(myNormal, surfaceNormal, lerpSpeed * Time.deltaTime);
 
             // Rotate the transform to match the normal.
-            Vector2 myForward = Vector3.Cross(transform.right, myNormal);
+            Vector3 myForward = Vector3.Cross(transform.right, myNormal);
             Quaternion targetRot = Quaternion.LookRotation(myForward, myNormal);
             // Each frame closes lerpSpeed * deltaTime of the remaining gap, about 16% at 10 and 60
             // fps.
