@@ -22,7 +22,7 @@ public class LevelObjectTests : GameTest
 	}
 
 	[Fact]
-	public void Job17_EverypayButtonSharesTheRecordingOrAsksToEnableIt()
+	public void Job17_EveryplayButtonSharesTheRecordingOrAsksToEnableIt()
 	{
 		Start("5");
 		Run("send GameManager OpenEveryplay", "wait 0.6");
