@@ -162,7 +162,6 @@ public static class Scenes
 		var easyTouch = Obj("EasyTouch");
 		var buttons = new[] { "ButtonLeft", "ButtonRight", "ButtonRotLeft", "ButtonRotRight", "ButtonRotUp", "ButtonJump" }
 			.ToDictionary(n => n, n => Obj(n, parent: easyTouch).AddComponent<EasyButton>());
-		Func<string, EasyButton> button = n => buttons[n];
 
 		var player = Box("Player", 0, 0.5f, 1, 1, "Player");
 		player.layer = 9;
@@ -183,9 +182,9 @@ public static class Scenes
 		c.phantomSprite = Obj("PhantomSprite", 0, 0.5f, player);
 		c.spawnEffect = Effect("SpawnEffect");
 		c.deathEffect = Effect("DeathEffect");
-		c.butRotLeft = button("ButtonRotLeft");
-		c.butRotRight = button("ButtonRotRight");
-		c.butRotUp = button("ButtonRotUp");
+		c.butRotLeft = buttons["ButtonRotLeft"];
+		c.butRotRight = buttons["ButtonRotRight"];
+		c.butRotUp = buttons["ButtonRotUp"];
 		var sounds = player.AddComponent<PlayerSounds>();
 		sounds.jumpSound = Obj("JumpSound", parent: player).AddComponent<AudioSource>();
 		sounds.rotationSound = Obj("RotationSound", parent: player).AddComponent<AudioSource>();
@@ -296,9 +295,9 @@ public static class Scenes
 		switcher.touchControlHelpers = new[] { Obj("TouchHelper") };
 		switcher.swipeControlHelpers = new[] { Obj("SwipeHelper") };
 		var checker = Obj("ControlsChecker").AddComponent<ControlsChecker>();
-		checker.rotLeftGO = button("ButtonRotLeft").gameObject;
-		checker.rotRightGO = button("ButtonRotRight").gameObject;
-		checker.rotUpGO = button("ButtonRotUp").gameObject;
+		checker.rotLeftGO = buttons["ButtonRotLeft"].gameObject;
+		checker.rotRightGO = buttons["ButtonRotRight"].gameObject;
+		checker.rotUpGO = buttons["ButtonRotUp"].gameObject;
 
 		Obj("GamepadHelper").AddComponent<GamepadHelper>();
 		Obj("Hologram").AddComponent<HoloFollow>();
