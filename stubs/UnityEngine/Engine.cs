@@ -124,14 +124,18 @@ namespace UnityEngine
 			}
 		}
 
+		internal static void Sleep(Behaviour b)
+		{
+			if (!b.live) return;
+			b.live = false;
+			Call(b, "OnDisable", null);
+		}
+
 		internal static void Activate(GameObject g, bool on)
 		{
 			foreach (var b in g.components.OfType<Behaviour>().ToArray()) {
 				if (on) Wake(b);
-				else if (b.live) {
-					b.live = false;
-					Call(b, "OnDisable", null);
-				}
+				else Sleep(b);
 			}
 			if (!on) routines.RemoveAll(r => r.owner.gameObject == g);
 			foreach (var t in g.transform.children.ToArray())
@@ -224,10 +228,7 @@ namespace UnityEngine
 				objects.Remove(g);
 			} else if (o is Component c) {
 				if (c is Behaviour b && b.awoken) {
-					if (b.live) {
-						b.live = false;
-						Call(b, "OnDisable", null);
-					}
+					Sleep(b);
 					Call(b, "OnDestroy", null);
 				}
 				routines.RemoveAll(r => r.owner == c);

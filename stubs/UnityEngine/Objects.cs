@@ -58,7 +58,6 @@ namespace UnityEngine
 		internal readonly List<Component> components = new List<Component>();
 		internal bool active = true, inScene;
 
-		public GameObject() : this("New Game Object") { }
 		public GameObject(string name) : this(name, true) { }
 		internal GameObject(string name, bool scene)
 		{
@@ -149,7 +148,7 @@ namespace UnityEngine
 				if (value == isEnabled) return;
 				isEnabled = value;
 				if (value && awoken && gameObject.activeInHierarchy) Engine.Wake(this);
-				else if (!value && live) { live = false; Engine.Call(this, "OnDisable", null); }
+				else if (!value) Engine.Sleep(this);
 			}
 		}
 	}
