@@ -12,7 +12,7 @@ public static class Scenes
 		EngineHost.AddScene("MainMenu", MainMenu);
 		for (int i = 1; i <= 36; i++) EngineHost.AddScene(i.ToString(), Level);
 		for (int i = 1; i <= 36; i++) EngineHost.AddScene(i + "_Insane", Level);
-		EngineHost.AddScene("FinishedGame", () => Obj("FinishedGame").AddComponent<FinishedGameSceneScript>());
+		EngineHost.AddScene("37", () => Button(Obj("MainMenuButton"), Obj("FinishedGame").AddComponent<FinishedGameSceneScript>().GoToMainMenu));
 		EngineHost.AddScene("GravityPrototype", GravityPrototype);
 		EngineHost.AddScene("Inventory", Inventory);
 	}
@@ -46,10 +46,11 @@ public static class Scenes
 
 	static TweenAlpha Fader(GameObject g, float from, float to)
 	{
-		g.AddComponent<UISprite>();
+		g.AddComponent<UISprite>().alpha = 0;
 		var tween = g.AddComponent<TweenAlpha>();
 		tween.from = from;
 		tween.to = to;
+		tween.tweenFactor = from; // hidden: at the start of a fade-in, or at the end of a fade-out
 		tween.duration = 0.5f;
 		return tween;
 	}
@@ -124,7 +125,7 @@ public static class Scenes
 		nav.bGoToNormal = new[] { Button(Obj("NormalLevelsButton"), () => { insane.SetActive(false); normal.SetActive(true); }).gameObject };
 		nav.myGUIController = gui;
 
-		Fader(Obj("TransitionPanel"), 0, 1);
+		Fader(Obj("TransitionPanel"), 1, 0);
 		Obj("GamePadNavigator").AddComponent<GamePadNGUINavigator>();
 	}
 
@@ -213,7 +214,7 @@ public static class Scenes
 		gm.attemptCounterLabel = Label("AttemptLabel");
 		gm.filterName = Label("FilterLabel");
 		gm.gameOnPanel = Fader(Obj("GameOnPanel"), 0, 1).gameObject;
-		gm.transitionPanel = Fader(Obj("TransitionPanel"), 0, 1).gameObject;
+		gm.transitionPanel = Fader(Obj("TransitionPanel"), 1, 0).gameObject;
 		gm.gameFinishedPanel = Obj("GameFinishedPanel", active: false);
 		gm.firstStar = Obj("Star1", parent: gm.gameFinishedPanel);
 		gm.secondStar = Obj("Star2", parent: gm.gameFinishedPanel);

@@ -8,7 +8,9 @@ public class LevelObjectTests : GameTest
 	public void Job16_AfterALevelEachWayOutLoadsItsScene()
 	{
 		Start("7_Insane");
+		var panel = Get<UISprite>("TransitionPanel");
 		Run("send GameManager GoToNextLevel", "wait 0.6");
+		Assert.Equal(1f, panel.alpha);
 		Assert.Equal("8", Application.loadedLevelName);
 		Run("send GameManager GoToHellLevel", "wait 0.6");
 		Assert.Equal("8_Insane", Application.loadedLevelName);
@@ -25,6 +27,7 @@ public class LevelObjectTests : GameTest
 	public void Job17_EveryplayButtonSharesTheRecordingOrAsksToEnableIt()
 	{
 		Start("5");
+		Assert.Equal(0f, Get<UISprite>("EveryplayMessage").alpha);
 		Run("send GameManager OpenEveryplay", "wait 0.6");
 		Assert.Equal(1f, Get<UISprite>("EveryplayMessage").alpha);
 		Run("send EveryplayHelper EnableEP", "wait 0.6");

@@ -69,7 +69,10 @@ public class MenuTests : GameTest
 
 		Run("send Level14_Insane OnClick", "wait 1.1");
 		Assert.Equal("MainMenu", Application.loadedLevelName);
+		var panel = Get<UISprite>("TransitionPanel");
+		Assert.Equal(0f, panel.alpha);
 		Run("send Level13_Insane OnClick", "wait 1.1");
+		Assert.Equal(1f, panel.alpha);
 		Assert.Equal("13_Insane", Application.loadedLevelName);
 	}
 
@@ -114,7 +117,7 @@ public class MenuTests : GameTest
 		Run("load MainMenu", "wait 0.6");
 		Assert.Equal("BUTTONS", Get<UILabel>("ControlsLabel").text);
 		Assert.True(Get<UIToggle>("EveryplayToggle").value);
-		Assert.Equal(0f, Get<TweenAlpha>("FirstLaunchMessage").tweenFactor);
+		Assert.Equal(0f, Get<UISprite>("FirstLaunchMessage").alpha);
 	}
 
 	[Fact]

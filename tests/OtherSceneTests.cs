@@ -39,7 +39,10 @@ public class OtherSceneTests : GameTest
 	[Fact]
 	public void Job30_FinishedGameGoesBackToTheMenu()
 	{
-		Run("load FinishedGame", "send FinishedGame GoToMainMenu");
+		Start("36");
+		Run("send GameManager GoToNextLevel", "wait 0.6");
+		Assert.NotNull(Find("FinishedGame"));
+		Run("send MainMenuButton OnClick");
 		Assert.Equal("MainMenu", Application.loadedLevelName);
 	}
 
