@@ -169,7 +169,7 @@ public class GameManager: MonoBehaviour
     {
         while (true)
         {
-            timeSpent+= Time.deltaTime + 0.1f;
+            timeSpent+= 0.1f;
             lblCurTime.text = string.Format("{0:0.0}",timeSpent);
             yield return new WaitForSeconds(0.1f);
         }

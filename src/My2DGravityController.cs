@@ -384,7 +384,7 @@ public class My2DGravityController : MonoBehaviour {
 		Vector3 normal = Vector3.zero;
 		bool wasHit = false;
 
-		bool goingDown = false;
+		bool goingDown = directionVector == -Vector3.up;
 		
 		foreach (Transform gravityWallChecker in gravityWallCheckers) {
 			
@@ -401,8 +401,8 @@ public class My2DGravityController : MonoBehaviour {
 			}
 		}
 		
-		// Fails with no surface in reach or with no energy left; the fail animation flag is set
-		// for one frame and cleared.
+		// Fails with no surface in reach or with no energy left, unless the turn is down to the
+		// floor; the fail animation flag is set for one frame and cleared.
 		if (!wasHit || energyAmount <= 0) {
 			if(!goingDown) {
 				if (crossVector == -transform.right) {
@@ -722,7 +722,7 @@ public class My2DGravityController : MonoBehaviour {
 
 	//--Joystick logic-------
 	void CheckJoystickInput() {
-		if (isDead) {
+		if (isChangingGravity || isDead) {
 			return;
 		}
 
@@ -795,7 +795,7 @@ public class My2DGravityController : MonoBehaviour {
 		// A Ground hit at the body or the feet blocks movement; a Movable at the feet only sets
 		// the pulling animation.
 		hits = Physics2D.RaycastAll (transform.position,
-			Mathf.Sign (curSpeed) * transform.right, distGround);
+			Mathf.Sign (curSpeed) * transform.right, distSides);
 
 		
 		playerAnimator.SetBool("isPulling", false);
@@ -811,7 +811,7 @@ public class My2DGravityController : MonoBehaviour {
 
 		if (!stopMoving) {
 			hits = Physics2D.RaycastAll (playerFeets.position,
-				Mathf.Sign (curSpeed) * playerFeets.right, distGround);
+				Mathf.Sign (curSpeed) * playerFeets.right, distSides);
 			foreach (RaycastHit2D hit in hits) {
 				if (hit.transform.tag == "Movable") {
 					playerAnimator.SetBool ("isPulling", true);

@@ -114,7 +114,7 @@ public class MyGravityController : MonoBehaviour {
             UnityEngine.Quaternion dstRot = UnityEngine.Quaternion.LookRotation(myForward, normal);
 
             float t = 0.0f;
-            while (t < 0.25f) {
+            while (t < 1f) {
                 t += UnityEngine.Time.deltaTime * 4f;
                 transform.rotation = UnityEngine.Quaternion.Slerp(orgRot, dstRot, t);
                 yield return new UnityEngine.WaitForSeconds(0f);
@@ -131,9 +131,8 @@ public class MyGravityController : MonoBehaviour {
             // At most two attempts; a frame where a turn is still running does not count as one.
             while (transformCount < 2) {
             if (jumping == false){
-                UnityEngine.Ray ray = new UnityEngine.Ray(transform.position, transform.right);
-                UnityEngine.RaycastHit hit;
-                if (UnityEngine.Physics.Raycast(ray, out hit)) {
+                UnityEngine.RaycastHit2D hit = UnityEngine.Physics2D.Raycast(transform.position, transform.right);
+                if (hit) {
                     StartCoroutine(JumpToWall(hit.point, hit.normal));
                     yield return new UnityEngine.WaitForSeconds(0.25f);
                 }
@@ -147,7 +146,7 @@ public class MyGravityController : MonoBehaviour {
         IEnumerator JumpToLefterWall(UnityEngine.Vector3 point, UnityEngine.Vector3 normal) {
             jumping = true;
             GetComponent<UnityEngine.Rigidbody2D>().isKinematic = true;
-            UnityEngine.Quaternion orgRot = new UnityEngine.Quaternion(0,0,transform.rotation.z,0);
+            UnityEngine.Quaternion orgRot = new UnityEngine.Quaternion(0,0,transform.rotation.z,transform.rotation.w);
             UnityEngine.Vector3 myForward = UnityEngine.Vector3.Cross(-transform.up, normal);
             UnityEngine.Quaternion dstRot = UnityEngine.Quaternion.LookRotation(myForward, normal);
 

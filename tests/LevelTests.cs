@@ -16,6 +16,10 @@ public class LevelTests : GameTest
 		Assert.True(Everyplay.IsRecording());
 		Run("wait 0.3");
 		Assert.NotEqual("", Get<UILabel>("CurrentTimeLabel").text);
+		float before = Manager.timeSpent;
+		// A tick waits 0.1 s and counts 0.1 s.
+		while (Manager.timeSpent == before) Run("wait 0.02");
+		Near(0.1f, Manager.timeSpent - before, 1e-4f);
 		Player.HitPlayer();
 		Assert.False(Get<UISprite>("Live2").enabled);
 	}
@@ -78,6 +82,12 @@ public class LevelTests : GameTest
 		Run("press TransformToLeftSide", "wait 0.5");
 		Near(180f, Find("Player").transform.eulerAngles.z);
 		Assert.Equal(new Vector2(0, -1), Player.myNormal);
+
+		// A joystick release while a turn runs starts no second turn.
+		Start("5");
+		Run("joystick -1 0", "joystickend", "wait 0.1", "joystickend", "wait 1");
+		Near(270f, Find("Player").transform.eulerAngles.z);
+		Assert.Equal(new Vector2(1, 0), Player.myNormal);
 	}
 
 	[Fact]
