@@ -102,63 +102,63 @@ public class MyGravityController : MonoBehaviour {
                 }
         }
 
-        IEnumerator JumpToWall(UnityEngine.Vector3 point, UnityEngine.Vector3 normal) {
+        IEnumerator JumpToWall(Vector3 point, Vector3 normal) {
             jumping = true;
             // Kinematic during the turn so gravity and collisions cannot move the body while it
             // rotates.
-            GetComponent<UnityEngine.Rigidbody2D>().isKinematic = true;
+            GetComponent<Rigidbody2D>().isKinematic = true;
 
-            UnityEngine.Vector3 orgPos = transform.position;
-            UnityEngine.Quaternion orgRot = transform.rotation;
-            UnityEngine.Vector3 myForward = UnityEngine.Vector3.Cross(transform.up, normal);
-            UnityEngine.Quaternion dstRot = UnityEngine.Quaternion.LookRotation(myForward, normal);
+            Vector3 orgPos = transform.position;
+            Quaternion orgRot = transform.rotation;
+            Vector3 myForward = Vector3.Cross(transform.up, normal);
+            Quaternion dstRot = Quaternion.LookRotation(myForward, normal);
 
             float t = 0.0f;
             while (t < 1f) {
-                t += UnityEngine.Time.deltaTime * 4f;
-                transform.rotation = UnityEngine.Quaternion.Slerp(orgRot, dstRot, t);
-                yield return new UnityEngine.WaitForSeconds(0f);
+                t += Time.deltaTime * 4f;
+                transform.rotation = Quaternion.Slerp(orgRot, dstRot, t);
+                yield return new WaitForSeconds(0f);
             }
 
             // Gravity switches to the new wall only once the rotation has finished.
             myNormal = normal;
-            GetComponent<UnityEngine.Rigidbody2D>().isKinematic = false;
+            GetComponent<Rigidbody2D>().isKinematic = false;
             jumping = false;
         }
 
-        IEnumerator JumpToUpperWall(UnityEngine.Vector3 point, UnityEngine.Vector3 normal) {
+        IEnumerator JumpToUpperWall(Vector3 point, Vector3 normal) {
             int transformCount = 0;
             // At most two attempts; a frame where a turn is still running does not count as one.
             while (transformCount < 2) {
             if (jumping == false){
-                UnityEngine.RaycastHit2D hit = UnityEngine.Physics2D.Raycast(transform.position, transform.right);
+                RaycastHit2D hit = Physics2D.Raycast(transform.position, transform.right);
                 if (hit) {
                     StartCoroutine(JumpToWall(hit.point, hit.normal));
-                    yield return new UnityEngine.WaitForSeconds(0.25f);
+                    yield return new WaitForSeconds(0.25f);
                 }
                 transformCount++;
             }
             
-            yield return new UnityEngine.WaitForSeconds(0f);
+            yield return new WaitForSeconds(0f);
             }
         }
 
-        IEnumerator JumpToLefterWall(UnityEngine.Vector3 point, UnityEngine.Vector3 normal) {
+        IEnumerator JumpToLefterWall(Vector3 point, Vector3 normal) {
             jumping = true;
-            GetComponent<UnityEngine.Rigidbody2D>().isKinematic = true;
-            UnityEngine.Quaternion orgRot = new UnityEngine.Quaternion(0,0,transform.rotation.z,transform.rotation.w);
-            UnityEngine.Vector3 myForward = UnityEngine.Vector3.Cross(-transform.up, normal);
-            UnityEngine.Quaternion dstRot = UnityEngine.Quaternion.LookRotation(myForward, normal);
+            GetComponent<Rigidbody2D>().isKinematic = true;
+            Quaternion orgRot = new Quaternion(0,0,transform.rotation.z,transform.rotation.w);
+            Vector3 myForward = Vector3.Cross(-transform.up, normal);
+            Quaternion dstRot = Quaternion.LookRotation(myForward, normal);
 
             float t = 0.0f;
             while (t < 1f) {
-                t += UnityEngine.Time.deltaTime;
-                transform.rotation = UnityEngine.Quaternion.Slerp(orgRot, dstRot, t);
-                yield return new UnityEngine.WaitForSeconds(0f);
+                t += Time.deltaTime;
+                transform.rotation = Quaternion.Slerp(orgRot, dstRot, t);
+                yield return new WaitForSeconds(0f);
             }
 
             myNormal = normal;
-            GetComponent<UnityEngine.Rigidbody2D>().isKinematic = false;
+            GetComponent<Rigidbody2D>().isKinematic = false;
             jumping = false;
         }
 }
