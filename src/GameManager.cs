@@ -256,7 +256,7 @@ public class GameManager: MonoBehaviour
                 PlayerPrefs.SetInt("WasAppRated",1);
                 var rate = IOSRateUsPopUp.Create("Like this game?", "Please rate to support future updates!");
                 rate.OnComplete += onRatePopUpClose;
-                var rateAndr = AndroidRateUsPopUp.Create("Like this game?", "Please rate to support future updates!", "https://play.google.com/store/apps/details?id=com.example.Pills4Skills");
+                AndroidRateUsPopUp.Create("Like this game?", "Please rate to support future updates!", "https://play.google.com/store/apps/details?id=com.example.Pills4Skills");
                 Debug.Log("Rating");
             }
         }

@@ -390,7 +390,7 @@ public class My2DGravityController : MonoBehaviour {
 			
 			// Every checker casts; the last qualifying hit over all checkers supplies the target
 			// point and normal.
-			hits = Physics2D.RaycastAll(gravityWallChecker.position, directionVector, isDead ? 100 : 100);
+			hits = Physics2D.RaycastAll(gravityWallChecker.position, directionVector, 100);
 
 			foreach (RaycastHit2D hit in hits) {
 				if (hit.transform.tag == "Ground" || hit.transform.tag == "Movable") {
@@ -473,7 +473,6 @@ public class My2DGravityController : MonoBehaviour {
 		// rotates.
 		myRigidbody.isKinematic = true;
 		
-		Vector2 orgPos = transform.position;
 		Quaternion orgRot = transform.rotation;
 		
 		Vector3 myForward = Vector3.Cross(crossVector, normal);

@@ -108,7 +108,6 @@ public class MyGravityController : MonoBehaviour {
             // rotates.
             GetComponent<Rigidbody2D>().isKinematic = true;
 
-            Vector3 orgPos = transform.position;
             Quaternion orgRot = transform.rotation;
             Vector3 myForward = Vector3.Cross(transform.up, normal);
             Quaternion dstRot = Quaternion.LookRotation(myForward, normal);

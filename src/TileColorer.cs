@@ -71,7 +71,6 @@ public class TileColorer : MonoBehaviour
 		isChanging = true;
 		float curSat = hsv._Saturation;
 		float curShift = curStartShift;
-		float curBr = hsv._ValueBrightness;
 		float curTime = 0f;
 		float maxTime = 0.25f;
 		while (curTime < maxTime) {

@@ -11,7 +11,6 @@ public class TileFGColorer : TileColorer
 			isChanging = true;
 			float curSat = hsv._Saturation;
 			float curShift = hsv._HueShift;
-			float curBr = hsv._ValueBrightness;
 			float curTime = 0f;
 			float maxTime = 0.25f;
 			while (curTime < maxTime) {
@@ -32,7 +31,6 @@ public class TileFGColorer : TileColorer
 			isChanging = true;
 			float curSat = hsv._Saturation;
 			float curShift = hsv._HueShift;
-			float curBr = hsv._ValueBrightness;
 			float curTime = 0f;
 			float maxTime = 0.25f;
 			while (curTime < maxTime) {
