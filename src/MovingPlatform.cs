@@ -57,7 +57,7 @@ public class MovingPlatform : MonoBehaviour
 		{
 			GameManager.Instance.gravityController.gameObject.transform.parent = null;
 			// Resets the player's scale to 1 on every axis after unparenting.
-			GameManager.Instance.gravityController.transform.localScale = new Vector3(1f,1f,1f);
+			GameManager.Instance.gravityController.transform.localScale = Vector3.one;
 		}
 	}
 }
