@@ -137,41 +137,41 @@ public class GUIController : MonoBehaviour {
 	/// unlocks its achievement on both platforms, and calls repeat on every Awake.
 	/// </summary>
 	public void CalculateCollectedPills () {
-		int increment = 0;
+		int collectedPills = 0;
 		int[] arrLevelData = PlayerPrefsX.GetIntArray ("LevelData");
 		for (int i = 0; i < arrLevelData.Length; ++i) {
 			if (arrLevelData[i] > 0) {
-				increment += arrLevelData[i];
+				collectedPills += arrLevelData[i];
 			}
 		}
 		
 		arrLevelData = PlayerPrefsX.GetIntArray ("LevelInsaneData");
 		for (int i = 0; i < arrLevelData.Length; ++i) {
 			if (arrLevelData[i] > 0) {
-				increment += arrLevelData[i];
+				collectedPills += arrLevelData[i];
 			}
 		}
 
-		if (increment >= 10) {
+		if (collectedPills >= 10) {
 			myGameServices.UnlockAchievment ("10_Pills_For_Some_Skills", 100.0f);
 			myGameServices.UnlockAndroidAchievment("achievement_10_pills_for_some_skills", 100.0f);
 			Debug.Log ("10 collected");
 		}
 		
-		if (increment >= 50) {
+		if (collectedPills >= 50) {
 			myGameServices.UnlockAchievment ("50_Pills_Are_For_Reals", 100.0f);
 			myGameServices.UnlockAndroidAchievment("achievement_50_pills_are_for_reals", 100.0f);
 			Debug.Log ("50 collected");
 		}
 		
-		if (increment >= 100) {
+		if (collectedPills >= 100) {
 			myGameServices.UnlockAchievment ("100_Pills_Is_Ideal", 100.0f);
 			myGameServices.UnlockAndroidAchievment("achievement_100_pills_is_ideal", 100.0f);
 			Debug.Log ("100 collected");
 		}
 		
 		// A total of 216 or more unlocks every tier at once.
-		if (increment >= 216) {
+		if (collectedPills >= 216) {
 			myGameServices.UnlockAchievment ("Eat_Them_All", 100.0f);
 			myGameServices.UnlockAndroidAchievment("achievement_eat_them_all", 100.0f);
 			Debug.Log ("216 collected");

@@ -49,7 +49,7 @@ public class LevelsPageNavigator : MonoBehaviour
 		if (isTransitionAvailable) {
 						// Each page is half the scroll range. Focus is reset even when a press is
 						// ignored during a scroll.
-						StartCoroutine (NextPageCoroutine (0.5f));
+						StartCoroutine (ChangePageCoroutine (0.5f));
 				}
 		FocusFirstLevel();
 	}
@@ -58,7 +58,7 @@ public class LevelsPageNavigator : MonoBehaviour
     {
         if (isTransitionAvailable)
         {
-            StartCoroutine(NextPageCoroutine(-0.5f));
+            StartCoroutine(ChangePageCoroutine(-0.5f));
         }
         FocusFirstLevel();
     }
@@ -82,7 +82,7 @@ public class LevelsPageNavigator : MonoBehaviour
         FocusFirstLevel();
     }
 
-    IEnumerator NextPageCoroutine(float changeValue)
+    IEnumerator ChangePageCoroutine(float changeValue)
     {
         // Blocks overlapping scrolls. The final assignment removes frame-step drift, so a scroll
         // from 0 ends at exactly 0.5.
