@@ -23,15 +23,15 @@ public class LevelRatingChecker : MonoBehaviour {
 
 		if (!isInsane)
 		{
-			int[] intArr = PlayerPrefsX.GetIntArray("LevelData");
+			int[] levelData = PlayerPrefsX.GetIntArray("LevelData");
 			// Turns the local number into a global one: world 2, button 3 gives 27. Both save
 			// arrays must cover that index.
 			levelNumber += 12 * gameObject.transform.GetComponentInParent<LevelBase>().worldNumber;
 			levelNumberLabel.text = levelNumber.ToString();
-			int val = intArr [levelNumber];
+			int levelStars = levelData [levelNumber];
 			// -1 means locked. With the developer flag, such levels show no stars but stay
 			// loadable.
-			if (val == -1 && !GUIController.isDeveloper)
+			if (levelStars == -1 && !GUIController.isDeveloper)
 			{
 				star1.SetActive(false);
 				star2.SetActive(false);
@@ -39,29 +39,29 @@ public class LevelRatingChecker : MonoBehaviour {
 				locker.SetActive(true);
 				canBeLoaded = false;
 			}
-			else if (val == -1 && GUIController.isDeveloper)
+			else if (levelStars == -1 && GUIController.isDeveloper)
 			{
 				star1.SetActive(false);
 				star2.SetActive(false);
 				star3.SetActive(false);
 
 			}
-			else if (val == 0)
+			else if (levelStars == 0)
 			{
 				star1.SetActive(false);
 				star2.SetActive(false);
 				star3.SetActive(false);
 			}
-			else if (val == 1)
+			else if (levelStars == 1)
 			{
 				star2.SetActive(false);
 				star3.SetActive(false);
 			}
-			else if (val == 2)
+			else if (levelStars == 2)
 			{
 				star3.SetActive(false);
 			}
-			else if (val == 3)
+			else if (levelStars == 3)
 			{
 
 			}
@@ -72,10 +72,10 @@ public class LevelRatingChecker : MonoBehaviour {
 		}
 		else
 		{
-			int[] intArr = PlayerPrefsX.GetIntArray("LevelInsaneData");
+			int[] levelData = PlayerPrefsX.GetIntArray("LevelInsaneData");
 			levelNumber += 12 * gameObject.transform.GetComponentInParent<LevelBase>().worldNumber;
 			levelNumberLabel.text = levelNumber.ToString();
-			int val = intArr [levelNumber];
+			int levelStars = levelData [levelNumber];
 
 			bool[] levelNormalPlusArr = PlayerPrefsX.GetBoolArray("LevelPlusData");
 
@@ -96,22 +96,22 @@ public class LevelRatingChecker : MonoBehaviour {
 				star3.SetActive(false);
 				
 			}
-			else if (val == 0 || val == -1)
+			else if (levelStars == 0 || levelStars == -1)
 			{
 				star1.SetActive(false);
 				star2.SetActive(false);
 				star3.SetActive(false);
 			}
-			else if (val == 1)
+			else if (levelStars == 1)
 			{
 				star2.SetActive(false);
 				star3.SetActive(false);
 			}
-			else if (val == 2)
+			else if (levelStars == 2)
 			{
 				star3.SetActive(false);
 			}
-			else if (val == 3)
+			else if (levelStars == 3)
 			{
 				
 			}
